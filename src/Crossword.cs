@@ -108,7 +108,7 @@ namespace puzzle_generator
         [Browsable(true)]
         [LocalizedDescription("PropShadowEnabledDesc")]
         [LocalizedDisplayName("ShadowEnabledName")]
-        [TypeConverter(typeof(GPL.BooleanconverterDE))]
+        [TypeConverter(typeof(BooleanconverterDE))]
         public bool ShadowEnabled { get; set; }
 
         /// <summary>
@@ -286,7 +286,7 @@ namespace puzzle_generator
         [DefaultValue(true)]
         [Browsable(true)]
         [LocalizedDisplayName("PropConvertToUppercase")]
-        [TypeConverter(typeof(GPL.BooleanconverterDE))]
+        [TypeConverter(typeof(BooleanconverterDE))]
         public bool ConvertToUppercase { get; set; }
 
         /// <summary>
@@ -297,7 +297,7 @@ namespace puzzle_generator
         [DefaultValue(false)]
         [Browsable(true)]
         [LocalizedDisplayName("PropConvertToLowercase")]
-        [TypeConverter(typeof(GPL.BooleanconverterDE))]
+        [TypeConverter(typeof(BooleanconverterDE))]
         public bool ConvertToLowercase { get; set; }
 
         // Solution Numbers Options

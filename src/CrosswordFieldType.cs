@@ -66,4 +66,32 @@ namespace puzzle_generator
       arrowType = (CrosswordArrowType)Enum.Parse(typeof(CrosswordArrowType), s[5]);
     }
   }
+
+  /// Feldtypen des Generators, dieselben Bits wie die Konstanten in CrosswordFieldType
+  public enum CrosswordFieldTypes : byte
+  {
+    None = CrosswordFieldType.Free,
+    ArrowPlace = CrosswordFieldType.Number,
+    WordHorizontal = CrosswordFieldType.Horizontal,
+    WordVertical = CrosswordFieldType.Vertical,
+    WordArrowPlace = CrosswordFieldType.End,
+    /// Nur das Ende-Bit neben einem Wort: frei und bevorzugt fuer eine Frage
+    Shared = CrosswordFieldType.End,
+    Border = CrosswordFieldType.Blocked,
+    EmptySpace = CrosswordFieldType.HorizontalBlocked,
+    EmptySpaceVertical = CrosswordFieldType.VerticalBlocked
+  }
+
+  /// Pfeil im Fragefeld, in welche Richtung das Wort laeuft
+  public enum CrosswordArrowType
+  {
+    None, HorizontalRight, HorizontalDown, HorizontalUp, VerticalDown, VerticalRight, VerticalLeft
+  }
+
+  /// Wortarten in Crossword.wordsType
+  public static class CrosswordWordType
+  {
+    /// Nicht platziertes Wort
+    public const byte Unused = 0;
+  }
 }

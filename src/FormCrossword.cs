@@ -206,8 +206,8 @@ namespace puzzle_generator
                     reader.BaseStream.Seek(0, SeekOrigin.Begin);
 
                     var csv = new CsvHelper.CsvReader(reader);
-                    csv.Configuration.SkipEmptyRecords = true;
-                    csv.Configuration.TrimFields = true;
+                    csv.Configuration.ShouldSkipRecord = record => record.All(string.IsNullOrWhiteSpace);
+                    csv.Configuration.TrimOptions = CsvHelper.Configuration.TrimOptions.Trim;
                     // With no separator found, CsvHelper keeps its default delimiter.
                     if (separator != '\0')
                         csv.Configuration.Delimiter = separator.ToString();
