@@ -100,13 +100,12 @@ namespace puzzle_generator
             return current;
         }
 
-        private static Run TextRun(string text, int size, bool bold, string color, string background)
+        private static Run TextRun(string text, int size, bool bold, string color)
         {
             RunProperties props = new RunProperties(new RunFonts { Ascii = "Arial", HighAnsi = "Arial" });
             if (bold) props.Append(new Bold());
             if (color != null) props.Append(new DocumentFormat.OpenXml.Wordprocessing.Color { Val = color });
             props.Append(new FontSize { Val = (size * 2).ToString() });
-            if (background != null) props.Append(new Shading { Val = ShadingPatternValues.Clear, Fill = background });
             Run run = new Run(props);
             // Line breaks in the text become breaks in the run.
             string[] lines = (text ?? "").Replace("\r", "").Split('\n');
@@ -120,12 +119,12 @@ namespace puzzle_generator
 
         private void InsertTitle(string title)
         {
-            Current().Append(TextRun(title, 12, true, titleColor, null), new Run(new Break()));
+            Current().Append(TextRun(title, 12, true, titleColor), new Run(new Break()));
         }
 
         private void InsertText(string text)
         {
-            Current().Append(TextRun(text, 11, false, null, null));
+            Current().Append(TextRun(text, 11, false, null));
             current = null;
         }
 
@@ -154,17 +153,17 @@ namespace puzzle_generator
                 new TableGrid(new GridColumn { Width = widths[0].ToString() }, new GridColumn { Width = widths[1].ToString() }, new GridColumn { Width = widths[2].ToString() }));
 
             table.Append(new TableRow(
-                Cell(TextRun(strings.DocNumberColumn, 11, true, titleColor, null), widths[0]),
-                Cell(TextRun(strings.DocQuestionColumn, 11, true, titleColor, titleColor), widths[1]),
-                Cell(TextRun(strings.DocAnswerColumn, 11, true, titleColor, null), widths[2])));
+                Cell(TextRun(strings.DocNumberColumn, 11, true, titleColor), widths[0]),
+                Cell(TextRun(strings.DocQuestionColumn, 11, true, titleColor), widths[1]),
+                Cell(TextRun(strings.DocAnswerColumn, 11, true, titleColor), widths[2])));
 
             // Row i holds question i-1, numbered as the clues in the grid.
             for (int i = 1; i <= questions.Length; i++)
             {
                 table.Append(new TableRow(
-                    Cell(TextRun(i.ToString(), 11, false, null, null), widths[0]),
-                    Cell(TextRun(questions[i - 1], 11, false, null, null), widths[1]),
-                    Cell(TextRun(answers[i - 1], 11, false, null, null), widths[2])));
+                    Cell(TextRun(i.ToString(), 11, false, null), widths[0]),
+                    Cell(TextRun(questions[i - 1], 11, false, null), widths[1]),
+                    Cell(TextRun(answers[i - 1], 11, false, null), widths[2])));
             }
             body.Append(table);
             current = null;

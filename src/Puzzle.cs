@@ -511,7 +511,6 @@ namespace puzzle_generator
             RtfFormattedText ftxt1 = new RtfFormattedText(strings.DocQuestionColumn, -1, 11);
             ftxt1.Bold = true;
             ftxt1.TextColorIndex = 2;
-            ftxt1.BackgroundColorIndex = 2;
 
             RtfFormattedText ftxt2 = new RtfFormattedText(strings.DocAnswerColumn, -1, 11);
             ftxt2.Bold = true;

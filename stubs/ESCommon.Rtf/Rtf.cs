@@ -82,7 +82,6 @@ namespace ESCommon.Rtf
         public int FontSize;
         public bool Bold;
         public int TextColorIndex = -1;
-        public int BackgroundColorIndex = -1;
 
         /// A font index of -1 takes the document's first font.
         public RtfFormattedText(string text, int fontIndex, int fontSize)
@@ -97,7 +96,6 @@ namespace ESCommon.Rtf
             rtf.Append("{\\f").Append(Math.Max(FontIndex, 0)).Append("\\fs").Append(FontSize * 2);
             if (Bold) rtf.Append("\\b");
             if (TextColorIndex >= 0) rtf.Append("\\cf").Append(TextColorIndex);
-            if (BackgroundColorIndex >= 0) rtf.Append("\\highlight").Append(BackgroundColorIndex);
             rtf.Append(' ').Append(Escape(Text)).Append('}');
         }
     }
@@ -241,7 +239,8 @@ namespace ESCommon.Rtf
                 }
                 rtf.Append("\\row\n");
             }
-            rtf.Append("\\pard\n");
+            // A paragraph after the table, which Word and LibreOffice need before a page break.
+            rtf.Append("\\pard\\par\n");
         }
     }
 
