@@ -204,6 +204,8 @@ namespace puzzle_generator
                     // reader returning text it had buffered during detection.
                     reader.DiscardBufferedData();
                     reader.BaseStream.Seek(0, SeekOrigin.Begin);
+                    // The reader does not skip a byte order mark it reads a second time.
+                    if (reader.Peek() == 0xFEFF) reader.Read();
 
                     var csv = new CsvHelper.CsvReader(reader);
                     csv.Configuration.ShouldSkipRecord = record => record.All(string.IsNullOrWhiteSpace);

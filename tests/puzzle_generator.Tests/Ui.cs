@@ -36,12 +36,13 @@ namespace puzzle_generator.Tests
 
         /// <summary>
         /// Runs act; each modal form that it opens goes to answer, which closes it. Returns the
-        /// captions of those forms.
+        /// captions of those forms. A failure in answer closes the form and is thrown after act.
         /// </summary>
         public static List<string> Answering(Action<Form> answer, Action act)
         {
+            Exception failure = null;
             List<string> captions = new List<string>();
-            HashSet<Form> handled = new HashSet<Form>();
+            HashSet<Form> handled = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
@@ -49,12 +50,14 @@ namespace puzzle_generator.Tests
                     if (form.Modal && form.Visible && handled.Add(form))
                     {
                         captions.Add(form.Text);
-                        answer(form);
+                        try { answer(form); }
+                        catch (Exception ex) { failure = failure ?? ex; form.Close(); }
                     }
             };
             timer.Start();
             try { act(); }
             finally { timer.Dispose(); }
+            if (failure != null) System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
             return captions;
         }
 
