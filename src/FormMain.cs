@@ -23,7 +23,7 @@ namespace puzzle_generator
         /// Saves the puzzle image under fileName; the solution and extra images go beside it with
         /// the same extension.
         /// </summary>
-        internal void ExportImages(string fileName)
+        private void ExportImages(string fileName)
         {
             string folder = Path.GetDirectoryName(fileName);
             string ext = Path.GetExtension(fileName);
@@ -40,20 +40,21 @@ namespace puzzle_generator
 
         private void exportRtfMenu_Click(object sender, EventArgs e)
         {
-            saveDocumentDialog.Filter = strings.SaveFileDialogRtfFilter;
-            saveDocumentDialog.Title = strings.SaveFileDialogRtfTitle;
-            saveDocumentDialog.FileName = strings.ExportNamePuzzle;
-            if (saveDocumentDialog.ShowDialog(this) == DialogResult.OK)
-                Program.g_Puzzle.SavePuzzleRtf(saveDocumentDialog.FileName, ExportDpi);
+            SaveDocument(strings.SaveFileDialogRtfFilter, strings.SaveFileDialogRtfTitle, Program.g_Puzzle.SavePuzzleRtf);
         }
 
         private void exportDocxMenu_Click(object sender, EventArgs e)
         {
-            saveDocumentDialog.Filter = strings.SaveFileDialogDocxFilter;
-            saveDocumentDialog.Title = strings.SaveFileDialogDocxTitle;
+            SaveDocument(strings.SaveFileDialogDocxFilter, strings.SaveFileDialogDocxTitle, Program.g_Puzzle.SavePuzzleDocx);
+        }
+
+        private void SaveDocument(string filter, string title, Action<string, float> save)
+        {
+            saveDocumentDialog.Filter = filter;
+            saveDocumentDialog.Title = title;
             saveDocumentDialog.FileName = strings.ExportNamePuzzle;
             if (saveDocumentDialog.ShowDialog(this) == DialogResult.OK)
-                Program.g_Puzzle.SavePuzzleDocx(saveDocumentDialog.FileName, ExportDpi);
+                save(saveDocumentDialog.FileName, ExportDpi);
         }
 
         private void printMenu_Click(object sender, EventArgs e)

@@ -47,6 +47,13 @@ namespace puzzle_generator.Tests
                 Assert.Equal(puzzle.NumberOfWords, lines.Length);
                 Assert.StartsWith("1; ", lines[0]);
 
+                // JPEG takes the JpgQuality setting.
+                Properties.Settings.Default.JpgQuality = 10;
+                string rough = Path.Combine(folder, "rough.jpg");
+                puzzle.SavePuzzle(rough, null, null, 300);
+                Properties.Settings.Default.Reload();
+                Assert.True(new FileInfo(rough).Length * 2 < new FileInfo(file).Length);
+
                 // An existing file is kept when the overwrite question is cancelled.
                 File.WriteAllText(file, "kept");
                 Assert.Contains(strings.OverwriteTitle, Ui.Answering(Ui.Press("Cancel"), () => puzzle.SavePuzzle(file, null, null, 300)));
