@@ -219,12 +219,16 @@ namespace puzzle_generator.Tests
                 AddWords(editor, Animals.Concat(new[] { "ABCDEFGHIJKLMNOPQ" }));
                 Ui.Get<NumericUpDown>(editor, "upDownWidth").Value = 14;
                 Ui.Get<NumericUpDown>(editor, "upDownHeight").Value = 15;
+                Ui.Get<CheckBox>(editor, "checkBoxRejectLonely").Checked = true;
+                Ui.Get<CheckBox>(editor, "checkBoxEmptySpace").Checked = true;
                 Generate(editor);
 
                 Crossword puzzle = (Crossword)Program.g_Puzzle;
                 ListView used = Ui.Get<ListView>(editor, "listViewUsed");
                 ListView unused = Ui.Get<ListView>(editor, "listViewUnused");
                 Assert.Equal(new Size(14, 15), new Size(puzzle.Width, puzzle.Height));
+                Assert.True(puzzle.RejectLonelyWords && puzzle.RequireEmptySpace);
+                Assert.Equal(0, puzzle.LonelyWords);
                 Assert.True(used.Items.Count >= 3);
                 // Longer than the grid, so it stays unused.
                 Assert.Contains("ABCDEFGHIJKLMNOPQ", unused.Items.Cast<ListViewItem>().Select(i => i.Text));
