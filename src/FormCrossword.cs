@@ -760,8 +760,8 @@ namespace puzzle_generator
                 int rowIndexOfItemUnderMouseToDrop =
                     dataGridViewWords.HitTest(clientPoint.X, clientPoint.Y).RowIndex;
 
-                if ((rowIndexOfItemUnderMouseToDrop > 0) && (rowIndexOfItemUnderMouseToDrop < dataGridViewWords.Rows.Count) &&
-                    (rowIndexFromMouseDown > 0) && (rowIndexFromMouseDown < dataGridViewWords.Rows.Count) &&
+                if ((rowIndexOfItemUnderMouseToDrop >= 0) && (rowIndexOfItemUnderMouseToDrop < dataGridViewWords.Rows.Count) &&
+                    (rowIndexFromMouseDown >= 0) && (rowIndexFromMouseDown < dataGridViewWords.Rows.Count) &&
                     (rowIndexOfItemUnderMouseToDrop != rowIndexFromMouseDown))
                 {
                     DataGridViewRow rowToMove = e.Data.GetData(
@@ -788,6 +788,8 @@ namespace puzzle_generator
             {
                 e.Effect = DragDropEffects.Copy;
             }
+            else if (e.Data.GetDataPresent(typeof(DataGridViewRow)))
+                e.Effect = DragDropEffects.Move;
             else
             {
                 e.Effect = DragDropEffects.None;

@@ -82,12 +82,21 @@ namespace puzzle_generator.Tests
                 FormCrossword editor = Editor(main);
                 DataGridView grid = Grid(editor);
                 AddWords(editor, new[] { "ONE", "TWO", "THREE", "FOUR" });
-                Rectangle from = grid.GetRowDisplayRectangle(1, false);
-                Rectangle to = grid.GetRowDisplayRectangle(3, false);
-                Ui.Call(editor, "dataGridViewWords_MouseDown", new MouseEventArgs(MouseButtons.Left, 1, from.X + 5, from.Y + 3, 0));
-                Point drop = grid.PointToScreen(new Point(to.X + 5, to.Y + 3));
-                Ui.Call(editor, "dataGridViewWords_DragDrop", new DragEventArgs(new DataObject(grid.Rows[1]), 0, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.Move));
-                Assert.Equal(new[] { "ONE", "THREE", "FOUR", "TWO" }, Column(grid, 0));
+                // Press on a row, then drag what MouseMove hands to DoDragDrop onto another row.
+                Action<int, int> drag = (from, to) =>
+                {
+                    Rectangle press = grid.GetRowDisplayRectangle(from, false);
+                    Ui.Call(editor, "dataGridViewWords_MouseDown", new MouseEventArgs(MouseButtons.Left, 1, press.X + 5, press.Y + 3, 0));
+                    Rectangle target = grid.GetRowDisplayRectangle(to, false);
+                    Point drop = grid.PointToScreen(new Point(target.X + 5, target.Y + 3));
+                    DragEventArgs e = new DragEventArgs(new DataObject(grid.Rows[from]), 1, drop.X, drop.Y, DragDropEffects.Move, DragDropEffects.None);
+                    Ui.Call(editor, "dataGridViewWords_DragEnter", e);
+                    Ui.Call(editor, "dataGridViewWords_DragDrop", new DragEventArgs(e.Data, 1, drop.X, drop.Y, e.AllowedEffect, e.Effect));
+                };
+                drag(0, 3);
+                Assert.Equal(new[] { "TWO", "THREE", "FOUR", "ONE" }, Column(grid, 0));
+                drag(2, 0);
+                Assert.Equal(new[] { "FOUR", "TWO", "THREE", "ONE" }, Column(grid, 0));
             }
         }
 
