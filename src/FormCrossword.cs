@@ -760,8 +760,8 @@ namespace puzzle_generator
                 int rowIndexOfItemUnderMouseToDrop =
                     dataGridViewWords.HitTest(clientPoint.X, clientPoint.Y).RowIndex;
 
-                if ((rowIndexOfItemUnderMouseToDrop >= 0) && (rowIndexOfItemUnderMouseToDrop < dataGridViewWords.Rows.Count) &&
-                    (rowIndexFromMouseDown >= 0) && (rowIndexFromMouseDown < dataGridViewWords.Rows.Count) &&
+                if ((rowIndexOfItemUnderMouseToDrop >= 0) && (rowIndexOfItemUnderMouseToDrop < dataGridViewWords.Rows.Count - 1) &&
+                    (rowIndexFromMouseDown >= 0) && (rowIndexFromMouseDown < dataGridViewWords.Rows.Count - 1) &&
                     (rowIndexOfItemUnderMouseToDrop != rowIndexFromMouseDown))
                 {
                     DataGridViewRow rowToMove = e.Data.GetData(

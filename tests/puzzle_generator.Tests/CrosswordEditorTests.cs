@@ -97,6 +97,8 @@ namespace puzzle_generator.Tests
                 Assert.Equal(new[] { "TWO", "THREE", "FOUR", "ONE" }, Column(grid, 0));
                 drag(2, 0);
                 Assert.Equal(new[] { "FOUR", "TWO", "THREE", "ONE" }, Column(grid, 0));
+                drag(1, grid.NewRowIndex);
+                Assert.Equal(new[] { "FOUR", "TWO", "THREE", "ONE" }, Column(grid, 0));
             }
         }
 
