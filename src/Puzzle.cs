@@ -173,10 +173,8 @@ namespace puzzle_generator
         protected RectangleF BmpRectToPageRect(Rectangle marginBounds, Bitmap bmp)
         {
             RectangleF rect = new Rectangle();
-            // The available size is taken as width minus X and height minus Y, not as the full
-            // margin width.
-            int availableWidth = marginBounds.Width - marginBounds.X;
-            int availableheight = marginBounds.Height - marginBounds.Y;
+            int availableWidth = marginBounds.Width;
+            int availableheight = marginBounds.Height;
 
             float bmpRatio = bmp.Width / (float)bmp.Height;
             float availableRatio = availableWidth / (float)availableheight;
@@ -192,12 +190,12 @@ namespace puzzle_generator
                 // availableRatio stricly positive
 
                 // we take availableWidth (maximize width), adapt height
-                endingHeight = Convert.ToInt32(marginBounds.Y + availableWidth / bmpRatio);
+                endingHeight = Convert.ToInt32(availableWidth / bmpRatio);
             }
             else
             {
                 // we take availableheight (maximize height), adapt width
-                endingWidth = Convert.ToInt32(marginBounds.X + bmpRatio * availableheight);
+                endingWidth = Convert.ToInt32(bmpRatio * availableheight);
             }
 
             // The origin stays at the top-left margin corner and is never centered here.

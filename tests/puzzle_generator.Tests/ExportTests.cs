@@ -105,7 +105,13 @@ namespace puzzle_generator.Tests
         {
             using (FormMain main = Ui.Start())
             {
+                Crossword puzzle = (Crossword)Program.g_Puzzle;
+                puzzle.Width = 16;
+                puzzle.Height = 8;
                 Generated();
+                int bottom;
+                using (Bitmap drawn = puzzle.Draw())
+                    bottom = 100 + 650 * drawn.Height / drawn.Width;
                 int pages = 0;
                 PrintPageEventArgs page;
                 Ui.Call(main, "printDocument_BeginPrint", new PrintEventArgs());
@@ -120,6 +126,9 @@ namespace puzzle_generator.Tests
                         // The page is drawn inside the margins.
                         Assert.NotEqual(Color.White.ToArgb(), paper.GetPixel(110, 110).ToArgb());
                         Assert.Equal(Color.White.ToArgb(), paper.GetPixel(50, 50).ToArgb());
+                        // The wide grid fills the margin width and keeps its proportions.
+                        Assert.NotEqual(Color.White.ToArgb(), paper.GetPixel(740, 300).ToArgb());
+                        Assert.Equal(Color.White.ToArgb(), paper.GetPixel(110, bottom + 10).ToArgb());
                     } while (page.HasMorePages);
                 Assert.Equal(2, pages);
             }
