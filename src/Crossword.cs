@@ -1905,14 +1905,14 @@ namespace puzzle_generator
 
             for (int i = 0; i < solutionText.Length; i++)
             {
-                if (!char.IsWhiteSpace(solutionText[i]))
+                if (!IsVisibleCharacterOrWhitespace(solutionText[i]))
                 {
                     g.DrawRectangle(boxPen, box.X, box.Y, box.Width, box.Height);
                     g.DrawString(number.ToString(), scaledNumberFont, numberBrush, box.X + numberOffset, box.Y + numberOffset);
                     number++;
                 }
-                // Whitespace characters leave an empty slot but take no number, matching the
-                // solution numbering.
+                // Whitespace and visible characters leave an empty slot and take no number,
+                // matching the solution numbering.
                 box.X += box.Width + scaledBoxSpacing + scaledBoxBorderWidth;
             }
 

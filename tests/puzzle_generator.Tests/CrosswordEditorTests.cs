@@ -380,6 +380,11 @@ namespace puzzle_generator.Tests
                 Assert.False(error.Visible);
                 // Spaces and visible characters take no number.
                 Assert.Equal(Enumerable.Range(1, word.Length), Field(puzzle).Cast<CrosswordFieldType>().Where(f => f.solutionNumber != -1).Select(f => f.solutionNumber).OrderBy(n => n));
+                // The strip of the exported extra image has a box, two borders, for each of them.
+                string file = Ui.TempFile(strings.ExportNamePuzzle + ".png");
+                Ui.Answering(Ui.Choose(file), () => Ui.Call(main, "exportImagesMenu_Click"));
+                using (Bitmap strip = new Bitmap(Path.Combine(Path.GetDirectoryName(file), strings.ExportNameExtra + ".png")))
+                    Assert.Equal(word.Length * 2, Enumerable.Range(1, strip.Width - 1).Count(x => strip.GetPixel(x, strip.Height * 2 / 3).GetBrightness() < 0.3 && strip.GetPixel(x - 1, strip.Height * 2 / 3).GetBrightness() >= 0.3));
 
                 text.Text = word + "Q";
                 Ui.Call(editor, "buttonUpdateSolutionText_Click");
