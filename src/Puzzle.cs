@@ -246,7 +246,7 @@ namespace puzzle_generator
                         // all.
                         File.Delete(fileName);
                     }
-                    catch (IOException e)
+                    catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
                     {
                         System.Windows.Forms.MessageBox.Show(e.Message.ToString(), "I/O Error:",
                                                     MessageBoxButtons.OK, MessageBoxIcon.Error);
