@@ -576,7 +576,7 @@ namespace puzzle_generator
             textBoxSolutionText.Enabled = checkBoxShowSolutionText.Checked;
             buttonUpdateSolutionText.Enabled = checkBoxShowSolutionText.Checked;
             textBoxVisibleChars.Enabled = checkBoxVisibleChars.Checked;
-            labelError.Visible = solutionTextValid && checkBoxShowSolutionText.Checked;
+            labelError.Visible = !solutionTextValid && checkBoxShowSolutionText.Checked;
         }
 
         private void UpdateSolutionText()
@@ -589,12 +589,12 @@ namespace puzzle_generator
                 if (puzzle.UpdateSolutionText())
                 {
                     labelError.Visible = false;
-                    solutionTextValid = false;
+                    solutionTextValid = true;
                 }
                 else
                 {
                     labelError.Visible = true;
-                    solutionTextValid = true;
+                    solutionTextValid = false;
                 }
 
                 UpdatePuzzle();
