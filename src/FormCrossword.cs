@@ -308,7 +308,7 @@ namespace puzzle_generator
 
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                string[] lines = new string[this.dataGridViewWords.Rows.Count];
+                string[] lines = new string[this.dataGridViewWords.Rows.Count - 1];
 
                 for (int i = 0; i < (this.dataGridViewWords.Rows.Count) - 1; i++)
                 {

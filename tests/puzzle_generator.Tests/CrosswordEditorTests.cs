@@ -64,7 +64,7 @@ namespace puzzle_generator.Tests
 
                 string file = Ui.TempFile("words.csv");
                 Ui.Answering(Ui.Choose(file), () => Ui.Call(editor, "buttonExport_Click"));
-                Assert.Equal(new[] { "APPLE; Red fruit", "PLUM; Purple fruit", "" }, File.ReadAllLines(file));
+                Assert.Equal(new[] { "APPLE; Red fruit", "PLUM; Purple fruit" }, File.ReadAllLines(file));
 
                 Assert.Equal(new[] { strings.RemoveWordsTitle }, Ui.Answering(Ui.Press("No"), () => Ui.Call(editor, "buttonClear_Click")));
                 Assert.Equal("2", count.Text);
