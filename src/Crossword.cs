@@ -1423,6 +1423,7 @@ namespace puzzle_generator
                     }
                     posY += myFieldBorderSize + myFieldHeight;
                 }
+                shadowGraphics.Dispose();
 
                 // blur by scaling the shadow down and up again
                 if (blur > 0f)
@@ -1434,10 +1435,13 @@ namespace puzzle_generator
                     Graphics smallGraphics = Graphics.FromImage(smallBmp);
                     smallGraphics.InterpolationMode = InterpolationMode.HighQualityBicubic;
                     smallGraphics.DrawImage(shadowBmp, 0, 0, smallBmp.Width, smallBmp.Height);
+                    smallGraphics.Dispose();
+                    shadowBmp.Dispose();
                     shadowBmp = smallBmp;
                 }
 
                 g.DrawImage(shadowBmp, 0, 0, myPixelWidth, myPixelHeight);
+                shadowBmp.Dispose();
             }
             catch (Exception)
             {
@@ -1644,6 +1648,11 @@ namespace puzzle_generator
                 }
                 posY += myFieldBorderSize + myFieldHeight;
             }
+            charFont.Dispose();
+            numFont.Dispose();
+            numTextFont.Dispose();
+            charBrush.Dispose();
+            numBrush.Dispose();
         }
 
         private void DrawFieldSolutionNumbers(Graphics g, int myFieldWidth, int myFieldHeight, int myBorderSize, float myFieldBorderSize)
@@ -1896,6 +1905,8 @@ namespace puzzle_generator
                        (solutionText.Length - 1) * scaledBoxSpacing + scaledMarginRight;
             bmpHeight = scaledMarginTop + scaledBoxHeight + scaledBoxBorderWidth + scaledMarginBottom;
 
+            g.Dispose();
+            bmp.Dispose();
             bmp = new Bitmap((int)Math.Round(bmpWidth + 1f), (int)Math.Round(bmpHeight + 1f));
             g = Graphics.FromImage(bmp);
             g.Clear(backgroundColor);
@@ -1956,6 +1967,7 @@ namespace puzzle_generator
                     ShowLetters = false;
                     Bitmap puzzleBmp = Draw();
                     SaveExportBitmap(puzzleBmp, dpi, puzzleFileName);
+                    puzzleBmp.Dispose();
                 }
 
                 if (!string.IsNullOrEmpty(solutionFileName) && SaveCheck(solutionFileName))
@@ -1963,12 +1975,14 @@ namespace puzzle_generator
                     ShowLetters = true;
                     Bitmap solutionBmp = Draw();
                     SaveExportBitmap(solutionBmp, dpi, solutionFileName);
+                    solutionBmp.Dispose();
                 }
 
                 if (!string.IsNullOrEmpty(extraFileName) && SaveCheck(extraFileName))
                 {
                     Bitmap extraBmp = DrawExtraInfo(SolutionText, true);
                     SaveExportBitmap(extraBmp, dpi, extraFileName);
+                    extraBmp.Dispose();
                 }
 
                 // The word list is always written next to the extra file, with a .csv extension.
