@@ -563,6 +563,16 @@ namespace puzzle_generator {
 			if (words != null && words.Length >= 3) {
 				DrawEvaluation(g, myPixelWidth, myPixelHeight);
 			}
+			boxFont.Dispose();
+			puzzleFont.Dispose();
+			borderPen.Dispose();
+			gridPen.Dispose();
+			highlightPen.Dispose();
+			fontBrush.Dispose();
+			puzzleBgBrush.Dispose();
+			puzzleFontBrush.Dispose();
+			backgroundBrush.Dispose();
+			textFormat.Dispose();
 		}
 
 		/// <summary>
@@ -625,12 +635,14 @@ namespace puzzle_generator {
 					HighlightWords = false;
 					Bitmap b1 = Draw();
 					SaveExportBitmap(b1, dpi, puzzleFileName);
+					b1.Dispose();
 				}
 
 				if (solutionFileName != null && solutionFileName.Length > 0 && SaveCheck(solutionFileName)) {
 					HighlightWords = true;
 					Bitmap b2 = Draw();
 					SaveExportBitmap(b2, dpi, solutionFileName);
+					b2.Dispose();
 				}
 
 				// Always writes the word list as .txt, whatever extension was given. A null name
