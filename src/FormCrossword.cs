@@ -635,6 +635,7 @@ namespace puzzle_generator
                 puzzle.AddImageBox(addImage);
                 listViewImages.HideSelection = false;
             }
+            frmbox.Dispose();
         }
 
         private void buttonImageEdit_Click(object sender, EventArgs e)
@@ -660,6 +661,7 @@ namespace puzzle_generator
                 {
                     item.Text = image.ToString();
                 }
+                frmbox.Dispose();
             }
         }
 
