@@ -59,20 +59,10 @@ namespace puzzle_generator.Tests
                 Assert.Contains(strings.OverwriteTitle, Ui.Answering(Ui.Press("Cancel"), () => puzzle.SavePuzzle(file, null, null, 300)));
                 Assert.Equal("kept", File.ReadAllText(file));
 
-                // A file that cannot be deleted is reported, and the other images are still written.
+                // A file that cannot be deleted, as in /proc, is reported, and the other images are still written.
                 string solution = Path.Combine(folder, strings.ExportNameSolution + ".jpg");
                 File.Delete(solution);
-                Action<string> chattr = flag =>
-                {
-                    using (System.Diagnostics.Process p = System.Diagnostics.Process.Start("chattr", flag + " \"" + file + "\""))
-                    {
-                        p.WaitForExit();
-                        Assert.Equal(0, p.ExitCode);
-                    }
-                };
-                chattr("+i");
-                try { Assert.Contains("I/O Error:", Ui.Answering(Ui.Press("OK"), () => puzzle.SavePuzzle(file, solution, null, 300))); }
-                finally { chattr("-i"); }
+                Assert.Contains("I/O Error:", Ui.Answering(Ui.Press("OK"), () => puzzle.SavePuzzle("/proc/version", solution, null, 300)));
                 Assert.True(File.Exists(solution));
             }
         }
