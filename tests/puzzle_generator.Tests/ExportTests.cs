@@ -59,7 +59,8 @@ namespace puzzle_generator.Tests
                 Assert.Contains(strings.OverwriteTitle, Ui.Answering(Ui.Press("Cancel"), () => puzzle.SavePuzzle(file, null, null, 300)));
                 Assert.Equal("kept", File.ReadAllText(file));
 
-                // A file that cannot be deleted, as in /proc, is reported, and the other images are still written.
+                // A file that cannot be deleted, as in /proc, is reported, and the other images are
+                // still written.
                 string solution = Path.Combine(folder, strings.ExportNameSolution + ".jpg");
                 File.Delete(solution);
                 Assert.Contains("I/O Error:", Ui.Answering(Ui.Press("OK"), () => puzzle.SavePuzzle("/proc/version", solution, null, 300)));
