@@ -484,10 +484,10 @@ namespace puzzle_generator
             para.AppendText(ftxt);
             // Adds a line break, not a page break, so the content after it starts on the next
             // line.
-            InsertPageBreak(para);
+            InsertLineBreak(para);
         }
         
-        private void InsertPageBreak(RtfFormattedParagraph para)
+        private void InsertLineBreak(RtfFormattedParagraph para)
         {
             para.Contents.Add(new RtfLineBreak());
         }
