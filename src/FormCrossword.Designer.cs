@@ -274,7 +274,7 @@ namespace puzzle_generator
             this.checkBoxShowLetters.Name = "checkBoxShowLetters";
             this.toolTip.SetToolTip(this.checkBoxShowLetters, resources.GetString("checkBoxShowLetters.ToolTip"));
             this.checkBoxShowLetters.UseVisualStyleBackColor = true;
-            this.checkBoxShowLetters.CheckedChanged += new System.EventHandler(this.checkBoxHighlight_CheckedChanged);
+            this.checkBoxShowLetters.CheckedChanged += new System.EventHandler(this.checkBoxShowLetters_CheckedChanged);
             // 
             // openFileDialog
             // 

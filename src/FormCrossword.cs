@@ -507,7 +507,7 @@ namespace puzzle_generator
             UpdatePuzzle();
         }
 
-        private void checkBoxHighlight_CheckedChanged(object sender, EventArgs e)
+        private void checkBoxShowLetters_CheckedChanged(object sender, EventArgs e)
         {
             puzzle.ShowLetters = checkBoxShowLetters.Checked;
             UpdateEnableStatus();
