@@ -1071,9 +1071,9 @@ namespace puzzle_generator
                         x++;
                     }
 
-                    // wordsType 0 marks the word as not placed; the exports and the lonely-word
+                    // Unused marks the word as not placed; the exports and the lonely-word
                     // checks skip it.
-                    wordsType[index] = (byte)0;
+                    wordsType[index] = CrosswordWordType.Unused;
                 }
                 else if (wordsType[index] == (byte)CrosswordFieldTypes.WordVertical)
                 { // vertical
@@ -1100,7 +1100,7 @@ namespace puzzle_generator
                         y++;
                     }
 
-                    wordsType[index] = (byte)0;
+                    wordsType[index] = CrosswordWordType.Unused;
                 }
             }
             catch
@@ -1939,7 +1939,7 @@ namespace puzzle_generator
             int count = (wordsType != null) ? wordsType.Length : 0;
             for (int i = 0; i < count; i++)
             {
-                if (wordsType[i] != 0 && wordsNumber[i] - 1 >= 0 && wordsNumber[i] - 1 < lines.Length)
+                if (wordsType[i] != CrosswordWordType.Unused && wordsNumber[i] - 1 >= 0 && wordsNumber[i] - 1 < lines.Length)
                     lines[wordsNumber[i] - 1] = wordsNumber[i].ToString() + "; " + words[i] + "; " + questions[i];
             }
 
@@ -2023,7 +2023,7 @@ namespace puzzle_generator
                     int count = (wordsType != null) ? wordsType.Length : 0;
                     for (int i = 0; i < count; i++)
                     {
-                        if (wordsType[i] != 0 && wordsNumber[i] - 1 >= 0 && wordsNumber[i] - 1 < usedQuestions.Length)
+                        if (wordsType[i] != CrosswordWordType.Unused && wordsNumber[i] - 1 >= 0 && wordsNumber[i] - 1 < usedQuestions.Length)
                         {
                             usedQuestions[wordsNumber[i] - 1] = questions[i];
                             usedWords[wordsNumber[i] - 1] = words[i];
@@ -2064,7 +2064,7 @@ namespace puzzle_generator
                     int count = (wordsType != null) ? wordsType.Length : 0;
                     for (int i = 0; i < count; i++)
                     {
-                        if (wordsType[i] != 0 && wordsNumber[i] - 1 >= 0 && wordsNumber[i] - 1 < usedQuestions.Length)
+                        if (wordsType[i] != CrosswordWordType.Unused && wordsNumber[i] - 1 >= 0 && wordsNumber[i] - 1 < usedQuestions.Length)
                         {
                             usedQuestions[wordsNumber[i] - 1] = questions[i];
                             usedWords[wordsNumber[i] - 1] = words[i];
