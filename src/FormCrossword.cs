@@ -481,7 +481,7 @@ namespace puzzle_generator
 
         public void UpdatePuzzle()
         {
-            pictureBox.Image = (Image)puzzle.Draw();
+            pictureBox.Image = puzzle.Draw();
             pictureBox.Invalidate();
         }
 

@@ -429,7 +429,7 @@ namespace puzzle_generator {
 		void DrawField(Graphics g, int myPixelWidth, int myPixelHeight, int myBoxWidth, int myBoxHeight, int myBorderSize, int myGridSize) {
 			// The grid, border and box sizes come in already scaled. The highlight width and font
 			// sizes are scaled here.
-			int myHighlightSize = (int)Math.Round((float)(ScaleDpi(HighlightSize)));
+			int myHighlightSize = (int)Math.Round(ScaleDpi(HighlightSize));
 			float BoxFontSize = (float)Math.Round(ScaleDpi(BoxFont.Size));
 			float PuzzleFontSize = (float)Math.Round(ScaleDpi(PuzzleFont.Size));
 
@@ -456,7 +456,7 @@ namespace puzzle_generator {
 
 			fromX = myBorderSize;
 			toX = myPixelWidth - myBorderSize;
-			float halfGrid = (float)myGridSize / 2.0f;
+			float halfGrid = myGridSize / 2.0f;
 			// Lines are offset by half their width, so a line of width GridSize covers exactly the
 			// gap before each box row.
 			fromY = myBorderSize + halfGrid;
@@ -518,7 +518,7 @@ namespace puzzle_generator {
 				PointF bottomRight = new Point(0, 0);
 				PointF bottomLeft = new Point(0, 0);
 				PointF[] pts = new PointF[4] { topLeft, topRight, bottomRight, bottomLeft };
-				float halfHighlight = (float)myHighlightSize / 2.0f;
+				float halfHighlight = myHighlightSize / 2.0f;
 
 				float offsetW = myBoxWidth * 0.1f;
 				float offsetH = myBoxHeight * 0.1f;
@@ -579,10 +579,10 @@ namespace puzzle_generator {
 		/// Draw complete field
 		/// </summary>
 		public override Bitmap Draw() {
-			int BoxWidth = (int)Math.Round((float)(ScaleDpi(BoxSize.Width)));
-			int BoxHeight = (int)Math.Round((float)(ScaleDpi(BoxSize.Height)));
-			int BorderSize = (int)Math.Round((float)(ScaleDpi(this.BorderSize)));
-			int GridSize = (int)Math.Round((float)(ScaleDpi(this.GridSize)));
+			int BoxWidth = (int)Math.Round(ScaleDpi(BoxSize.Width));
+			int BoxHeight = (int)Math.Round(ScaleDpi(BoxSize.Height));
+			int BorderSize = (int)Math.Round(ScaleDpi(this.BorderSize));
+			int GridSize = (int)Math.Round(ScaleDpi(this.GridSize));
 
 			// Two borders, Width + 1 grid lines and Width boxes. At 96 dpi with defaults and width
 			// 16: 10 + 34 + 384 = 428 pixels.
@@ -716,10 +716,10 @@ namespace puzzle_generator {
 		/// Page 1 is the puzzle and page 2 the solution. Returns true while more pages follow.
 		/// </summary>
 		public override bool PrintPage(Graphics g, int pageNo, Rectangle marginBounds, bool stretchToFit, bool center, float dpi) {
-			int BoxWidth = (int)Math.Round((float)(ScaleDpi(BoxSize.Width)));
-			int BoxHeight = (int)Math.Round((float)(ScaleDpi(BoxSize.Height)));
-			int BorderSize = (int)Math.Round((float)(ScaleDpi(this.BorderSize)));
-			int GridSize = (int)Math.Round((float)(ScaleDpi(this.GridSize)));
+			int BoxWidth = (int)Math.Round(ScaleDpi(BoxSize.Width));
+			int BoxHeight = (int)Math.Round(ScaleDpi(BoxSize.Height));
+			int BorderSize = (int)Math.Round(ScaleDpi(this.BorderSize));
+			int GridSize = (int)Math.Round(ScaleDpi(this.GridSize));
 
 			int totalWidth = (BorderSize * 2) + GridSize * (Width + 1) + (BoxWidth * Width);
 			int totalHeight = (BorderSize * 2) + GridSize * (Height + 1) + (BoxHeight * Height);
