@@ -393,8 +393,7 @@ namespace puzzle_generator
             if (words == null)
                 words = new string[] { };
 
-            DateTime dte = DateTime.Now;
-            string date = dte.ToString("yyyy-MM-dd");
+            string date = DateTime.Now.ToString("yyyy-MM-dd");
             if (IsUnitTest)
                 date = "3000-23-23";
 
@@ -432,8 +431,7 @@ namespace puzzle_generator
         public RtfWrapper(string fileName, Bitmap imgPuzzle, Bitmap imgSolution, Bitmap imgExtra,
             int numWords, int puzzleWidth, int puzzleHeight, string[] questions, string[] answers, string solutionText, bool IsUnitTest)
         {
-            DateTime dte = DateTime.Now;
-            string date = dte.ToString("yyyy-MM-dd");
+            string date = DateTime.Now.ToString("yyyy-MM-dd");
             if (IsUnitTest)
                 date = "3000-23-23";
 
