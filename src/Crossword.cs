@@ -1429,7 +1429,7 @@ namespace puzzle_generator
                 if (blur > 0f)
                 {
                     // Blur works by drawing a copy shrunk by a factor of blur, then stretching it
-                    // back up at line 1346. A blur of 4 on a 600 px image uses a 150 px
+                    // back up when it is drawn below. A blur of 4 on a 600 px image uses a 150 px
                     // intermediate.
                     Bitmap smallBmp = new Bitmap((int)Math.Round(myPixelWidth / blur), (int)Math.Round(myPixelHeight / blur), g);
                     Graphics smallGraphics = Graphics.FromImage(smallBmp);
